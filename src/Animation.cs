@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour; attaching it adds no logic to the object.
+/// </summary>
+public class Animation : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    
+    void Update()
+    {
+        
+    }
+}
